@@ -1,0 +1,5 @@
+using UnityEngine;
+
+public class eyelids1 : MonoBehaviour
+{
+}
