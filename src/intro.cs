@@ -24,10 +24,10 @@ public class intro : MonoBehaviour
     // Update is called once per frame
     void Update()
     {
-        if (Input.GetKeyDown(KeyCode.Space))
+        if (Input.GetKeyDown(KeyCode.Space) && !initiated)
         {
-            // Each press starts its own run; the component is disabled only after the wait, so
-            // presses during it start further runs.
+            // Only the first press starts a run; the component is disabled only after the wait.
+            initiated = true;
             StartCoroutine(PressSpace());
         }
 

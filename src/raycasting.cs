@@ -44,8 +44,7 @@ public class raycasting : MonoBehaviour
     void Update()
     {
         Debug.DrawRay(transform.position, transform.forward * interactionDistance);
-        // A miss leaves both flags as they were; only a hit on a collider with another tag clears
-        // them.
+        // A miss, or a hit on a collider with another tag, clears both flags.
         if (Physics.Raycast(transform.position, transform.forward, out hit, interactionDistance))
         {
             if (hit.collider.tag == "cabDoor")
@@ -61,6 +60,11 @@ public class raycasting : MonoBehaviour
                 lookLeft = false;
                 lookRight = false;
             }
+        }
+        else
+        {
+            lookLeft = false;
+            lookRight = false;
         }
 
         // Started every frame until doneFin is set; runs that find lookLeft false end at once.

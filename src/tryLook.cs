@@ -35,8 +35,9 @@ public class tryLook : MonoBehaviour
 
         if (Input.GetKeyDown(KeyCode.Escape))
         {
-            // Escape unlocks the cursor but leaves it hidden.
+            // Escape unlocks and shows the cursor.
             Cursor.lockState = CursorLockMode.None;
+            Cursor.visible = true;
         }
     }
 }

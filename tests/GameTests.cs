@@ -29,7 +29,7 @@ public class GameTests
     [Fact]
     public void SpaceOpensTheEyes()
     {
-        string output = Play("space", "wait 3");
+        string output = Play("space", "wait 1", "space", "wait 3");
         foreach (string line in new[] { "titlescreen: plays title clip", "img4: destroyed", "introScreen: destroyed",
             "upLid: plays topIntro", "downLid: plays botIntro", "titlescreen: destroyed", "hold: shown", "hold: plays holdIntro" })
             Assert.Equal(1, Count(output, line));
@@ -41,7 +41,7 @@ public class GameTests
         Assert.Contains("cursor Locked hidden", Play("wait 0.1"));
         Assert.Contains("view 60 45 ", Play("mouse 10 10"));
         Assert.Contains("view 60 30 ", Play("mouse -1 0"));
-        Assert.Contains("cursor None hidden", Play("escape"));
+        Assert.Contains("cursor None visible", Play("escape"));
     }
 
     [Fact]
@@ -54,6 +54,8 @@ public class GameTests
     [Fact]
     public void CabinetClosesThreeTimesWhileLookedAt()
     {
+        Assert.Equal(1, Field(Play("space", "wait 3", "mouse -1 0", "wait 4", "mouse 1 0", "wait 15"), "closes"));
+        Program.Build();
         string output = Play("space", "mouse -1 0", "wait 30");
         Assert.Equal(3, Field(output, "closes"));
         Assert.Equal(3, Count(output, "cabinetDoor: plays closeCab"));
