@@ -22,14 +22,14 @@ public static class Program
         eyes = head.AddComponent<raycasting>();
         eyes.interactionDistance = 10;
         head.AddComponent<eyelids1>();
-        string hidden = "hold bedhead bedlam endTitle endMusic credits1 credits2 credits3 credits4 thanks breatheHead breatheEnd";
+        string[] hidden = "hold bedhead bedlam endTitle endMusic credits1 credits2 credits3 credits4 thanks breatheHead breatheEnd".Split(' ');
         foreach (object script in new object[] { title, eyes })
             foreach (FieldInfo field in script.GetType().GetFields().Where(f => f.FieldType == typeof(GameObject)))
             {
                 GameObject gameObject = new GameObject(field.Name);
                 gameObject.AddComponent<Animation>();
                 gameObject.AddComponent<AudioSource>();
-                gameObject.SetActive(!hidden.Split(' ').Contains(field.Name));
+                gameObject.SetActive(!hidden.Contains(field.Name));
                 field.SetValue(script, gameObject);
             }
         title.daarn.AddComponent<cooltitleEffect>();
