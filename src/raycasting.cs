@@ -44,15 +44,17 @@ public class raycasting : MonoBehaviour
     void Update()
     {
         Debug.DrawRay(transform.position, transform.forward * interactionDistance);
-        // A miss, or a hit on a collider with another tag, clears both flags.
+        // Only the flag of the tag hit stays set; a miss, or another tag, clears both.
         if (Physics.Raycast(transform.position, transform.forward, out hit, interactionDistance))
         {
             if (hit.collider.tag == "cabDoor")
             {
                 lookLeft = true;
+                lookRight = false;
             }
             else if (hit.collider.tag == "endTriga")
             {
+                lookLeft = false;
                 lookRight = true;
             }
             else

@@ -56,6 +56,8 @@ public class GameTests
     {
         Assert.Equal(1, Field(Play("space", "wait 3", "mouse -1 0", "wait 4", "mouse 1 0", "wait 15"), "closes"));
         Program.Build();
+        Assert.Equal(1, Field(Play("space", "wait 3", "mouse -1 0", "wait 4", "mouse 4 0", "wait 15"), "closes"));
+        Program.Build();
         string output = Play("space", "mouse -1 0", "wait 30");
         Assert.Equal(3, Field(output, "closes"));
         Assert.Equal(3, Count(output, "cabinetDoor: plays closeCab"));
@@ -65,7 +67,7 @@ public class GameTests
     [Fact]
     public void LookingAtTheEndTriggerPlaysTheEndingAndQuits()
     {
-        Assert.DoesNotContain("bedhead: plays", Play("space", "mouse -1 0", "wait 18"));
+        Assert.DoesNotContain("bedhead: plays", Play("space", "mouse 3 0", "mouse -4 0", "wait 18"));
         string look = Play("mouse 4 0"), output = look + Play("wait 70");
         foreach (string line in new[] { "bedhead: plays", "bedhead: sound plays", "breatheHead: shown", "breatheEnd: shown",
             "bedlam: shown", "downLid: plays endingBot", "upLid: plays endingTop", "cabFrame: sound stops", "endTitle: shown",
